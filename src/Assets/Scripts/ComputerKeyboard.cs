@@ -1,0 +1,157 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class ComputerKeyboard : MonoBehaviour
+{
+	private AudioSource camAudio;
+	private bool playerIn;
+	public GameObject targetLaserDevice;
+	public GameObject targetActivate;
+	public GameObject targetDeactivate;
+	public GameObject targetEnemyRadial;
+	public Transform[] blackout;
+	private bool hacked;
+	private float hackSpeed = 0.5f;
+	public AudioClip audioHacked;
+	private float volume = 0.05f;
+	public bool terminal;
+	// Start is called before the first frame update
+	public virtual void Start()
+	{
+		camAudio = GameObject.Find("Camera").GetComponent<AudioSource>();
+	}
+
+	public virtual void OnTriggerStay(Collider collider)
+	{
+		if (!!collider.gameObject.GetComponent(typeof(PlayerMove)))
+		{
+			if (!hacked && ((PlayerMove)collider.gameObject.GetComponent(typeof(PlayerMove))).alive == true)
+			{
+				playerIn = true;
+				((PlayerMove)collider.gameObject.GetComponent(typeof(PlayerMove))).hacking = true;
+			}
+			else
+			{
+				playerIn = false;
+				((PlayerMove)collider.gameObject.GetComponent(typeof(PlayerMove))).hacking = false;
+			}
+		}
+	}
+
+	public virtual void OnTriggerExit(Collider collider)
+	{
+		if (!!collider.gameObject.GetComponent(typeof(PlayerMove)))
+		{
+			playerIn = false;
+			((PlayerMove)collider.gameObject.GetComponent(typeof(PlayerMove))).hacking = false;
+		}
+	}
+
+	public virtual void ComputerReset()
+	{
+		for (int i = 0; i < blackout.Length; i++)
+		{
+			Vector3 scale = blackout[i].localScale;
+			scale.x = 0.2351041f;
+			blackout[i].localScale = scale;
+		}
+		hacked = false;
+	}
+
+	// Update is called once per frame
+	public virtual void Update()
+	{
+		bool TRUE = true;
+		if (!hacked && playerIn == TRUE)
+		{
+			if (!(blackout[0].localScale.x <= 0))
+			{
+				float newWidth = blackout[0].localScale.x - hackSpeed * Time.deltaTime;
+				Vector3 scale = blackout[0].localScale;
+				scale.x = newWidth;
+				blackout[0].localScale = scale;
+			}
+			else
+			{
+				if (!(blackout[1].localScale.x <= 0))
+				{
+					float newWidth = blackout[1].localScale.x - hackSpeed * Time.deltaTime;
+					Vector3 scale = blackout[1].localScale;
+					scale.x = newWidth;
+					blackout[1].localScale = scale;
+				}
+				else
+				{
+					if (!(blackout[2].localScale.x <= 0))
+					{
+						float newWidth = blackout[2].localScale.x - hackSpeed * Time.deltaTime;
+						Vector3 scale = blackout[2].localScale;
+						scale.x = newWidth;
+						blackout[2].localScale = scale;
+					}
+					else
+					{
+						if (!(blackout[3].localScale.x <= 0))
+						{
+							float newWidth = blackout[3].localScale.x - hackSpeed * Time.deltaTime;
+							Vector3 scale = blackout[3].localScale;
+							scale.x = newWidth;
+							blackout[3].localScale = scale;
+						}
+						else
+						{
+							if (!(blackout[4].localScale.x <= 0))
+							{
+								float newWidth = blackout[4].localScale.x - hackSpeed * Time.deltaTime;
+								Vector3 scale = blackout[4].localScale;
+								scale.x = newWidth;
+								blackout[4].localScale = scale;
+							}
+							else
+							{
+								hacked = true;
+								if (!terminal)
+								{
+									camAudio.PlayOneShot(audioHacked, volume);
+								}
+								if (targetActivate != null)
+								{
+									targetActivate.SetActive(true);
+								}
+								if (targetDeactivate != null)
+								{
+									targetDeactivate.SetActive(false);
+								}
+								if (targetLaserDevice != null)
+								{
+									((Laser)targetLaserDevice.GetComponent(typeof(Laser))).on = false;
+								}
+								if (targetEnemyRadial != null)
+								{
+									((EnemyRadial)targetEnemyRadial.GetComponent(typeof(EnemyRadial))).alive = true;
+								}
+								if (terminal == TRUE)
+								{
+									Application.Quit();
+								}
+							}
+						}
+					}
+				}
+			}
+			for (int i = 0; i < blackout.Length; i++)
+			{
+				if (!(blackout[i].localScale.x >= 0))
+				{
+					Vector3 scale = blackout[i].localScale;
+					scale.x = 0;
+					blackout[i].localScale = scale;
+				}
+			}
+		}
+	}
+
+
+}

@@ -1,0 +1,53 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class EnemyNano : MonoBehaviour
+{
+	public Rigidbody rb;
+	private GameObject player;
+	public float chaseRange = 50;
+	public float chaseSpeed = 0.1f;
+	private float attackRange = 12.5f;
+	public float attackSpeed = 6;
+	private bool chasing;
+	// Start is called before the first frame update
+	public virtual void Start()
+	{
+		player = GameObject.Find("Jessica");
+	}
+
+	public virtual void FixedUpdate()
+	{
+		bool TRUE = true;
+		if (((PlayerMove)player.GetComponent(typeof(PlayerMove))).alive == true)
+		{
+			if (chasing == TRUE)
+			{
+				if (Vector3.Distance(transform.position, player.transform.position) < attackRange)
+				{
+					rb.AddForce((player.transform.position - transform.position) * attackSpeed, ForceMode.Acceleration);
+				}
+				else
+				{
+					rb.AddForce((player.transform.position - transform.position) * chaseSpeed, ForceMode.Acceleration);
+				}
+			}
+			else
+			{
+				if (Vector3.Distance(transform.position, player.transform.position) < chaseRange)
+				{
+					chasing = true;
+				}
+			}
+		}
+		if (((PlayerMove)player.GetComponent(typeof(PlayerMove))).won == true || ((PlayerMove)player.GetComponent(typeof(PlayerMove))).warp == true)
+		{
+			rb.isKinematic = true;
+		}
+	}
+
+
+
+}

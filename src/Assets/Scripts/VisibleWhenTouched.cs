@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class VisibleWhenTouched : MonoBehaviour
+{
+	public virtual void OnCollisionEnter(Collision collision)
+	{
+		if (!collision.gameObject.GetComponent("PlayerMove"))
+			if (collision.relativeVelocity.magnitude < 5)
+				return;
+		((MirrorOnly)GetComponent("MirrorOnly")).permanentOverride = true;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

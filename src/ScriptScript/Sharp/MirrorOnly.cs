@@ -1,0 +1,7 @@
+[System.Serializable]
+public class MirrorOnly : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.GameObject rendsInvisible;
+
+    public UnityEngine.GameObject rendsVisible;
+}
