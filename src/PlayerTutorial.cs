@@ -10,13 +10,13 @@ public class PlayerTutorial : MonoBehaviour
 	bool usedS = false;
 	bool usedD = false;
 	bool looked = false;
-	bool jumped = false;
-	bool braked = false;
+	public bool jumped = false;
+	public bool braked = false;
 	Vector3 camStartRotation;
 	GameObject textWasd;
 	GameObject textLook;
-	GameObject textJump;
-	GameObject textBrake;
+	public GameObject textJump;
+	public GameObject textBrake;
 	Transform camTrans;
 	GameObject groupActivate;
 	

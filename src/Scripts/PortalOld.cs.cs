@@ -9,7 +9,9 @@ public class PortalOld : MonoBehaviour
 	{
 		if(collision.gameObject.GetComponent<PlayerMove>() && collision.gameObject.GetComponent<PlayerMove>().alive==true)
 		{
-			collision.gameObject.GetComponent<PlayerMove>().Warp(level);
+			collision.gameObject.GetComponent<PlayerMove>().returnWarp = true;
+			collision.gameObject.GetComponent<PlayerMove>().nextLevel = level;
+			collision.gameObject.GetComponent<PlayerMove>().Warp();
 		}
 	}
 }

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class CameraManager : MonoBehaviour
 {
 	public GameObject player;
-	private Vector3 flatForward;
+	public Vector3 flatForward;
 	public Transform compass;
 	public Transform target;
 	public GameObject overlayWater;

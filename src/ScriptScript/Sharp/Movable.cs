@@ -18,7 +18,7 @@ public class Movable : UnityEngine.MonoBehaviour
 
     private UnityEngine.GameObject player;
 
-    private bool launching;
+    public bool launching;
 
     private float launchingTimer = 1;
 

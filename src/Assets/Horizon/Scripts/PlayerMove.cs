@@ -30,13 +30,13 @@ public class PlayerMove : MonoBehaviour
 	public RaycastHit hit;
 	public float jumpVelocity = 10f;
 	float dashForce = 40f;
-	bool dashIsAThing;
+	public bool dashIsAThing;
 
 	public GameObject forcefieldCollisionParticles;
 	public GameObject deathEffect;
 	public GameObject explosionTrigger;
 	public GameObject rend;
-	bool alive = true;
+	public bool alive = true;
 	public int fall = -100;
 	bool falling;
 	bool fallen;
@@ -53,10 +53,10 @@ public class PlayerMove : MonoBehaviour
 	public bool inSlime;
 	public bool inStars;
 
-	bool won;
+	public bool won;
 	bool winning;
 	float winTimer = 1f;
-	bool warp;
+	public bool warp;
 	float pixelize = 1f;
 	public GameObject win;
 	public RawImage overlayBlack;
@@ -64,7 +64,7 @@ public class PlayerMove : MonoBehaviour
 	bool fadeToBlack;
 	bool fadeToWhite;
 	AudioClip audioDie;
-	bool hacking;
+	public bool hacking;
 	public AudioClip audioDie1;
 	public AudioClip audioDie2;
 	public AudioClip audioDie3;
@@ -88,7 +88,7 @@ public class PlayerMove : MonoBehaviour
 	public int currentLevelNumber;
 	public string nextLevel;
 	bool start;
-	bool returnWarp;
+	public bool returnWarp;
 	public GameObject canvasLoading;
 	public GameObject loadingWarpOverlay;
 	public GameObject loadingWinOverlay;
@@ -97,10 +97,10 @@ public class PlayerMove : MonoBehaviour
 	public GameObject loadingWin;
 	public bool musicOverlapToNextLevel;
 	GameObject warpZoneMusicManager;
-	bool launching;
+	public bool launching;
 	float launchingTimer = 1f;
 	float fxTimer = 10f;
-	bool fxOn;
+	public bool fxOn;
 	public bool tutorial;
 
 	public GameObject colorPicker;
