@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -9,5 +10,25 @@ public abstract class Scene
     protected Scene()
     {
         Host.Reset("level 1");
+    }
+
+    protected static GameObject Box(string name, Vector3 position, bool active = true)
+    {
+        GameObject box = new GameObject(name);
+        box.transform.position = position;
+        box.AddComponent<Collider>();
+        box.SetActive(active);
+        return box;
+    }
+
+    protected static GameObject[] Objects(int count, bool active = false) =>
+        Enumerable.Range(0, count).Select(i => { GameObject o = new GameObject("object " + i); o.SetActive(active); return o; }).ToArray();
+
+    protected static AudioClip LastSound(AudioSource source) => source.played.Count == 0 ? null : source.played[^1].clip;
+
+    protected static void FrameUntil(System.Func<bool> done, int most = 1000)
+    {
+        for (int i = 0; i < most && !done(); i++)
+            Host.Frame();
     }
 }
