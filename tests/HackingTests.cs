@@ -7,9 +7,7 @@ public class HackingTests : Scene
 {
     static ComputerKeyboard MakeComputer(Vector3 position)
     {
-        GameObject box = Box("Computer", position);
-        box.GetComponent<Collider>().isTrigger = true;
-        ComputerKeyboard computer = box.AddComponent<ComputerKeyboard>();
+        ComputerKeyboard computer = Trigger("Computer", position, new Vector3(1, 1, 1)).AddComponent<ComputerKeyboard>();
         computer.blackout = Objects(5, true).Select(o => o.transform).ToArray();
         foreach (Transform bar in computer.blackout)
             bar.localScale = new Vector3(0.2351041f, 1, 1);

@@ -69,7 +69,7 @@ public class HazardTests : Scene
         {
             Host.Reset("level 1");
             Level level = Level.Build(1, "level 2");
-            GameObject hot = Box("Hot", new Vector3(0, 0.5f, 0.5f));
+            GameObject hot = Trigger("Hot", new Vector3(0, 0.5f, 0.5f), new Vector3(1, 1, 1));
             hot.GetComponent<Collider>().isTrigger = trigger;
             if (trigger)
                 hot.AddComponent<HotTrigger>();
@@ -91,9 +91,7 @@ public class HazardTests : Scene
             Host.Reset("level 1");
             Level level = Level.Build(1, "level 2");
             (level.player.won, level.player.warp) = (won, !won);
-            GameObject hot = Box("Hot", new Vector3(0, 0.5f, 0.5f));
-            hot.GetComponent<Collider>().isTrigger = true;
-            hot.AddComponent<HotTrigger>();
+            Trigger("Hot", new Vector3(0, 0.5f, 0.5f), new Vector3(1, 1, 1)).AddComponent<HotTrigger>();
             Host.Frame(2);
             Assert.True(level.player.alive);
         }
@@ -121,9 +119,7 @@ public class HazardTests : Scene
     public void AnExplosionKillsSetsOffBarrelsThrowsBodiesAndShattersWalls()
     {
         Level level = Level.Build(1, "level 2");
-        GameObject explosion = Box("Explosion", new Vector3(0, 0.5f, 1));
-        explosion.transform.localScale = new Vector3(4, 4, 4);
-        explosion.GetComponent<Collider>().isTrigger = true;
+        GameObject explosion = Trigger("Explosion", new Vector3(0, 0.5f, 1), new Vector3(4, 4, 4));
         explosion.AddComponent<Rigidbody>().isKinematic = true;
         explosion.AddComponent<ExplosionTrigger>();
         Barrel barrel = MakeBarrel(new Vector3(1, 0.5f, 1));
@@ -206,10 +202,7 @@ public class HazardTests : Scene
     public void TheBigLasersTriggerKillsThrowsBodiesUpAndExplodesBarrels()
     {
         Level level = Level.Build(1, "level 2");
-        GameObject beam = Box("BigBeam", new Vector3(0, 0.5f, 1));
-        beam.transform.localScale = new Vector3(3, 3, 3);
-        beam.GetComponent<Collider>().isTrigger = true;
-        beam.AddComponent<LaserBigTrigger>().player = level.jessica;
+        Trigger("BigBeam", new Vector3(0, 0.5f, 1), new Vector3(3, 3, 3)).AddComponent<LaserBigTrigger>().player = level.jessica;
         Rigidbody crate = Box("Crate", new Vector3(0, 0.5f, 2)).AddComponent<Rigidbody>();
         Barrel barrel = MakeBarrel(new Vector3(1, 0.5f, 1));
         Host.Frame(2);

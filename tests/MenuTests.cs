@@ -23,15 +23,17 @@ public class MenuTests : Scene
         Assert.Equal("main menu", Application.loadedLevelName);
     }
 
+    static GameObject NewSlider()
+    {
+        GameObject slider = new GameObject("Slider");
+        slider.AddComponent<Slider>();
+        return slider;
+    }
+
     static Menu BuildMenu()
     {
         Menu menu = new GameObject("Menu").AddComponent<Menu>();
-        menu.sliderMusic = Objects(1, true)[0];
-        menu.sliderMusic.AddComponent<Slider>();
-        menu.sliderSfx = Objects(1, true)[0];
-        menu.sliderSfx.AddComponent<Slider>();
-        menu.sliderMouse = Objects(1, true)[0];
-        menu.sliderMouse.AddComponent<Slider>();
+        (menu.sliderMusic, menu.sliderSfx, menu.sliderMouse) = (NewSlider(), NewSlider(), NewSlider());
         (menu.mixerMain, menu.mixerWin, menu.mixerMusic) = (new AudioMixer(), new AudioMixer(), new AudioMixer());
         menu.levels = Objects(37, true);
         foreach (GameObject button in menu.levels)
@@ -129,12 +131,7 @@ public class MenuTests : Scene
         pause.player = level.jessica;
         GameObject[] menus = Objects(6);
         (pause.menuLoading, pause.menuMain, pause.menuMainMenu, pause.menuOptions, pause.menuRestart, pause.overlay) = (menus[0], menus[1], menus[2], menus[3], menus[4], menus[5]);
-        pause.sliderMusic = Objects(1, true)[0];
-        pause.sliderMusic.AddComponent<Slider>();
-        pause.sliderSfx = Objects(1, true)[0];
-        pause.sliderSfx.AddComponent<Slider>();
-        pause.sliderMouse = Objects(1, true)[0];
-        pause.sliderMouse.AddComponent<Slider>();
+        (pause.sliderMusic, pause.sliderSfx, pause.sliderMouse) = (NewSlider(), NewSlider(), NewSlider());
         (pause.mixerMain, pause.mixerWin, pause.mixerMusic) = (new AudioMixer(), new AudioMixer(), new AudioMixer());
         return pause;
     }
@@ -167,6 +164,12 @@ public class MenuTests : Scene
         Assert.Equal((1f, 0.7f), (Time.timeScale, orbit.xSpeed));
         Assert.False(pause.overlay.activeSelf || pause.menuMain.activeSelf || Cursor.visible);
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
+        foreach (GameObject slider in new[] { pause.sliderMusic, pause.sliderSfx, pause.sliderMouse })
+            slider.GetComponent<Slider>().value = 2;
+        pause.Music();
+        pause.Sfx();
+        pause.Mouse();
+        Assert.Equal((2, 2, 2), (PlayerPrefs.GetInt("music", 5), PlayerPrefs.GetInt("sfx", 5), PlayerPrefs.GetInt("mouse", 5)));
     }
 
     [Fact]

@@ -11,7 +11,7 @@ public class PlayerTests : Scene
         GameObject overlap = new GameObject("MusicOverlap");
         Level level = Level.Build(3, "level 4");
         level.spawner.playerFallDistance = -50;
-        level.spawner.playerStartInWater = true;
+        (level.spawner.playerStartInWater, level.spawner.playerStartInSlime, level.spawner.playerStartInSea) = (true, true, true);
         GameObject music = GameObject.Find("Music");
         Host.Frame();
 
@@ -19,7 +19,8 @@ public class PlayerTests : Scene
         Assert.Null(level.camHand.transform.parent);
         Assert.Equal("level 3", level.spawner.titleText.text);
         Assert.True(level.spawner.canvasMenu.activeSelf && level.spawner.canvasOverlay.activeSelf);
-        Assert.Equal((3, "level 4", -50, true), (level.player.currentLevelNumber, level.player.nextLevel, level.player.fall, level.player.inWater));
+        Assert.Equal((3, "level 4", -50), (level.player.currentLevelNumber, level.player.nextLevel, level.player.fall));
+        Assert.True(level.player.inWater && level.player.inSlime && level.player.inSea);
         Assert.Equal(-25, Physics.gravity.y);
         Assert.Same(level.player.color1, level.player.rendy.material);
         Assert.Same(overlap, level.player.audioMusic);

@@ -21,6 +21,14 @@ public abstract class Scene
         return box;
     }
 
+    protected static GameObject Trigger(string name, Vector3 position, Vector3 scale)
+    {
+        GameObject box = Box(name, position);
+        box.transform.localScale = scale;
+        box.GetComponent<Collider>().isTrigger = true;
+        return box;
+    }
+
     protected static GameObject[] Objects(int count, bool active = false) =>
         Enumerable.Range(0, count).Select(i => { GameObject o = new GameObject("object " + i); o.SetActive(active); return o; }).ToArray();
 

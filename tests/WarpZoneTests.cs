@@ -90,8 +90,7 @@ public class WarpZoneTests : Scene
         Level level = Level.Build(0, "warp zone");
         level.player.color3 = new Material();
         new GameObject("ColorPicker").transform.position = new Vector3(0, 1, 0);
-        WarpZoneColorPicker picker = Box("Picker", new Vector3(0, 0.5f, 0.5f)).AddComponent<WarpZoneColorPicker>();
-        picker.GetComponent<Collider>().isTrigger = true;
+        WarpZoneColorPicker picker = Trigger("Picker", new Vector3(0, 0.5f, 0.5f), new Vector3(1, 1, 1)).AddComponent<WarpZoneColorPicker>();
         (picker.colorId, picker.colors) = (3, Objects(11));
         Host.Frame();
         Assert.Same(level.player.color3, level.player.rendy.material);

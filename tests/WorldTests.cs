@@ -3,14 +3,6 @@ using Xunit;
 
 public class WorldTests : Scene
 {
-    static GameObject Trigger(string name, Vector3 position, Vector3 scale)
-    {
-        GameObject box = Box(name, position);
-        box.transform.localScale = scale;
-        box.GetComponent<Collider>().isTrigger = true;
-        return box;
-    }
-
     static Movable MakeMovable(Vector3 position)
     {
         Movable movable = Box("Movable", position).AddComponent<Movable>();
