@@ -156,13 +156,15 @@ namespace UnityEngine
             touching.Clear();
         }
 
-        static IEnumerable<Collider> Colliders() => Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider>().Where(c => c.enabled && !c.destroyed).ToList();
+        static List<T> Active<T>() => Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToList();
+
+        static List<Collider> Colliders() => Active<Collider>().Where(c => c.enabled && !c.destroyed).ToList();
 
         internal static void Step(float dt)
         {
-            foreach (Rigidbody body in Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Rigidbody>().ToList())
+            foreach (Rigidbody body in Active<Rigidbody>())
                 body.Step(dt);
-            List<Collider> colliders = Colliders().ToList();
+            List<Collider> colliders = Colliders();
             var now = new Dictionary<(Collider, Collider), bool>();
             var messages = new List<Action>();
             for (int i = 0; i < colliders.Count; i++)
