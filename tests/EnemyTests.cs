@@ -125,12 +125,12 @@ public class EnemyTests : Scene
         (radials[0].alive, radials[1].sibling) = (false, radials[0].gameObject);
         Host.Frame();
         Assert.True(radials[0].alive);
-        Assert.Equal(0, radials[0].speed);
+        Assert.Equal(1, radials[0].points[1].transform.localPosition.z);
         Assert.Equal(2, radials[1].points[32].transform.localPosition.z, 3);
         Assert.Equal(1.815284f, radials[1].points[32].transform.localScale.z);
         FrameUntil(() => radials[1].points[1].transform.localPosition.z < 2, 60);
         Assert.Equal((1f, 0f), (radials[1].points[1].transform.localPosition.z, radials[1].points[1].transform.localScale.z));
-        Assert.Equal(1, radials[0].points[1].transform.localPosition.z);
+        Assert.Equal(50, radials[0].points[1].transform.localPosition.z, 3);
 
         EnemyWheel wheel = new GameObject("Wheel").AddComponent<EnemyWheel>();
         Host.Frame(10);

@@ -26,7 +26,9 @@ public class HackingTests : Scene
         targets[1].SetActive(true);
         (computer.targetActivate, computer.targetDeactivate, computer.targetLaserDevice, computer.targetEnemyRadial) = (targets[0], targets[1], targets[2], targets[3]);
         targets[2].AddComponent<Laser>();
-        targets[3].AddComponent<EnemyRadial>().alive = false;
+        EnemyRadial radial = targets[3].AddComponent<EnemyRadial>();
+        (radial.alive, radial.points) = (false, Objects(33, true));
+        targets[3].SetActive(true);
         Host.Frame(30);
         Assert.True(level.player.hacking && level.player.audioHack.activeSelf);
         float[] bars = Bars(computer);
@@ -35,10 +37,11 @@ public class HackingTests : Scene
         FrameUntil(() => targets[0].activeSelf, 200);
         Assert.All(Bars(computer), bar => Assert.Equal(0, bar));
         Assert.False(targets[1].activeSelf || targets[2].GetComponent<Laser>().on);
-        Assert.True(targets[3].GetComponent<EnemyRadial>().alive);
+        Assert.True(radial.alive);
         Assert.Same(computer.audioHacked, LastSound(level.player.camAudio));
         Host.Frame();
         Assert.False(level.player.hacking);
+        Assert.True(radial.points[1].transform.localPosition.z > 0);
     }
 
     [Fact]

@@ -49,17 +49,22 @@ public class HazardTests : Scene
     public void AWandTurnsTheColourEffectsOnForTenSeconds()
     {
         Level level = Level.Build(1, "level 2");
-        GameObject wandParent = new GameObject("WandParent");
-        Wand wand = Level.Child("Wand", wandParent, new Vector3(0, 0.5f, 0.5f)).AddComponent<Wand>();
-        wand.gameObject.AddComponent<Collider>();
-        (wand.parentObject, wand.cCC, wand.lUT) = (wandParent, true, true);
-        Host.Frame();
-        Assert.True(level.cam.GetComponent<ColorCorrectionCurves>().enabled && level.cam.GetComponent<SimpleLUT>().enabled);
-        Assert.True(level.player.fxOn);
-        Host.Frame(495);
-        Assert.True(level.cam.GetComponent<ColorCorrectionCurves>().enabled);
-        Host.Frame(10);
-        Assert.False(level.cam.GetComponent<ColorCorrectionCurves>().enabled || level.cam.GetComponent<SimpleLUT>().enabled);
+        Behaviour[] effects = { level.cam.GetComponent<ColorCorrectionCurves>(), level.cam.GetComponent<SimpleLUT>() };
+        foreach (bool second in new[] { false, true })
+        {
+            GameObject wandParent = new GameObject("WandParent");
+            Wand wand = Level.Child("Wand", wandParent, new Vector3(0, 0.5f, 0.5f)).AddComponent<Wand>();
+            wand.gameObject.AddComponent<Collider>();
+            (wand.parentObject, wand.cCC, wand.lUT) = (wandParent, !second, true);
+            Host.Frame();
+            Assert.True(effects[0].enabled != second && effects[1].enabled);
+            Assert.True(level.player.fxOn);
+            Host.Frame(495);
+            Assert.True(effects[1].enabled);
+            Host.Frame(10);
+            Assert.False(effects[0].enabled || effects[1].enabled);
+            Host.Frame(34);
+        }
     }
 
     [Fact]

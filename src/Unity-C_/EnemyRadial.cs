@@ -28,8 +28,7 @@ public class EnemyRadial : UnityEngine.MonoBehaviour
     {
         bool trueValue = true;
         if ((player.GetComponent<PlayerMove>().won == true
-            || (player.GetComponent<PlayerMove>().warp == true
-            || alive == false)))
+            || player.GetComponent<PlayerMove>().warp == true))
         {
             speed = 0;
         }

@@ -291,6 +291,7 @@ public class PlayerMove : MonoBehaviour
 			{
 				if (cam.GetComponent<ColorCorrectionCurves>()) cam.GetComponent<ColorCorrectionCurves>().enabled = false;
 				if (cam.GetComponent<SimpleLUT>()) cam.GetComponent<SimpleLUT>().enabled = false;
+				fxTimer = 10;
 				fxOn = false;
 			}
 		}
