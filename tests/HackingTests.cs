@@ -130,7 +130,7 @@ public class HackingTests : Scene
     [Fact]
     public void TileGenPlacesALayoutAndPlacesItAgainWhenACounterIsHacked()
     {
-        Random.InitState(7);
+        Random.InitState(1);
         TileGen gen = new GameObject("TileGen").AddComponent<TileGen>();
         string[] names = { "tileChecker1", "tileChecker2", "tileChecker3", "tileGrass1", "tileGrass2", "tileGrass3", "tileGrass4", "tileIce1", "tileIce2", "tileIce3", "tileIce4", "tileMeat1", "tileMeat2", "tileMeat3", "tileMeat4", "tileSlime1", "tileSlime2", "tileSlime3", "tileSlime4", "tileLava1", "tileLava2", "tileLava3", "barrel", "cola", "hackCounter1", "hackCounter2", "hackCounter3", "hackCounter4", "targetDeactivate" };
         GameObject[] o = Objects(names.Length, true);
@@ -140,7 +140,9 @@ public class HackingTests : Scene
         (barrel.isKinematic, barrel.useGravity, gen.refreshLevelEveryTimeYouHackAComputer) = (true, false, true);
         Vector3[] corners = { new Vector3(100, -25, 100), new Vector3(100, -25, -100), new Vector3(-100, -25, 100), new Vector3(-100, -25, -100) };
         Vector3[] colas = { new Vector3(0, -75, -150), new Vector3(150, -75, 0), new Vector3(-150, -75, 0) };
+        void ThirdCheckerApart() => Assert.All(new[] { gen.tileChecker1, gen.tileChecker2 }, c => Assert.True(Vector3.Distance(c.transform.position, gen.tileChecker3.transform.position) > 60));
         Host.Frame();
+        ThirdCheckerApart();
         Assert.Contains(gen.tileChecker1.transform.position, corners);
         Assert.Contains(gen.cola.transform.position, colas);
         Assert.Equal((gen.tileChecker3.transform.position.x, gen.tileChecker3.transform.position.z), (gen.barrel.transform.position.x, gen.barrel.transform.position.z));
@@ -150,6 +152,7 @@ public class HackingTests : Scene
         gen.tileChecker1.transform.position = Vector3.zero;
         gen.hackCounter1.SetActive(false);
         Host.Frame();
+        ThirdCheckerApart();
         Assert.Contains(gen.tileChecker1.transform.position, corners);
         Assert.Equal(barrelPosition, gen.barrel.transform.position);
         gen.tileChecker1.transform.position = Vector3.zero;

@@ -110,7 +110,7 @@ public class WorldTests : Scene
         (rainbow.materialRed, rainbow.materialYellow, rainbow.materialGreen) = (new Material { color = new Color(1, 0, 0, 1) }, new Material { color = new Color(1, 1, 0, 1) }, new Material());
         (rainbow.materialCyan, rainbow.materialBlue, rainbow.materialMagenta) = (new Material(), new Material(), new Material());
         FireworksMachine fireworks = new GameObject("Fireworks").AddComponent<FireworksMachine>();
-        fireworks.fireworks = Objects(5);
+        (fireworks.fireworks, fireworks.interval) = (Objects(5), 0.2f);
         Host.Frame(8);
         Assert.False(flickerer.target.activeSelf);
         Assert.True(hearts.heart.activeSelf);

@@ -27,7 +27,7 @@ public class EnemySentry : UnityEngine.MonoBehaviour
     
     public virtual void Update()
     {
-        if (attacking == false)
+        if (attacking == false && !(laserBase == null))
         {
             if (!(UnityEngine.Vector3.Distance(transform.position, player.transform.position) >= chaseRange))
             {

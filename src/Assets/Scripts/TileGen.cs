@@ -163,14 +163,14 @@ public class TileGen : MonoBehaviour
 					//rest of if statment will run randon dir
 					int randTracker3Locon = Random.Range (1, 4);
 					int random3TracGen = Random.Range (1, 5);
-					if (tileChecker1.transform.position == new Vector3 (100, -23, 100) || tileChecker2.transform.position == new Vector3 (100, -23, 100)) {
+					if (tileChecker1.transform.position == new Vector3 (100, -25, 100) || tileChecker2.transform.position == new Vector3 (100, -25, 100)) {
 							if (randTracker3Locon == 1)
 									tileChecker3.transform.position = new Vector3 (-100, -23, -50);
 							else if (randTracker3Locon == 2)
 									tileChecker3.transform.position = new Vector3 (-50, -23, -100);
 							else if (randTracker3Locon == 3)
 									tileChecker3.transform.position = new Vector3 (0, -23, -100);
-					} else if (tileChecker1.transform.position == new Vector3 (-100, -23, -100) || tileChecker2.transform.position == new Vector3 (-100, -23, -100)) {
+					} else if (tileChecker1.transform.position == new Vector3 (-100, -25, -100) || tileChecker2.transform.position == new Vector3 (-100, -25, -100)) {
 							if (randTracker3Locon == 1)
 									tileChecker3.transform.position = new Vector3 (100, -23, 50);
 							else if (randTracker3Locon == 2)

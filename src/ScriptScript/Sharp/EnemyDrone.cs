@@ -41,7 +41,7 @@ public class EnemyDrone : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        if (!attacking)
+        if (!attacking && laserBase != null)
         {
             if (!(UnityEngine.Vector3.Distance(transform.position, player.transform.position) >= 50))
             {
