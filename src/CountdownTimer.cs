@@ -33,8 +33,7 @@ public class CountdownTimer : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        System.Boolean isTrue = true;
-        if (on == isTrue)
+        if (on == true)
         {
             countdownTimerRenderer.SetActive(true);
             if (!(timer <= 0))

@@ -27,14 +27,13 @@ public class EnemyDrone : UnityEngine.MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        System.Boolean isTrue = true;
         if (player.GetComponent<PlayerMove>().alive == true)
         {
             if (!chasing && !(UnityEngine.Vector3.Distance(transform.position, player.transform.position) >= chaseRange) && !(UnityEngine.Vector3.Distance(transform.position, player.transform.position) <= 10))
                 chasing = true;
-            if (chasing == isTrue && !(UnityEngine.Vector3.Distance(transform.position, player.transform.position) <= ignoreRange))
+            if (chasing == true && !(UnityEngine.Vector3.Distance(transform.position, player.transform.position) <= ignoreRange))
                 chasing = false;
-            if (chasing == isTrue)
+            if (chasing == true)
                 rb.AddForce((player.transform.position - transform.position) * speed, UnityEngine.ForceMode.VelocityChange);
         }
     }

@@ -26,14 +26,13 @@ public class EnemyRadial : UnityEngine.MonoBehaviour
     
     public virtual void Update()
     {
-        bool trueValue = true;
         if ((player.GetComponent<PlayerMove>().won == true
             || player.GetComponent<PlayerMove>().warp == true))
         {
             speed = 0;
         }
         // If sibling is available, attribute the alive to it if the current object is alive
-        if (alive == trueValue)
+        if (alive == true)
         {
             if (!(sibling == null))
             {
@@ -75,23 +74,18 @@ public class EnemyRadial : UnityEngine.MonoBehaviour
                 points[32].transform.localPosition += new UnityEngine.Vector3(0, 0, (speed * UnityEngine.Time.deltaTime));
                 if (!(points[1].transform.localPosition.z < 1.5F))
                 {
-                    int i = 1;
-                    for (; (i <= 32); i = (i + 1))
+                    for (int i = 1; i <= 32; i++)
                     {
-                        float scaleVal = 1.815284F;
-                        points[i].transform.localScale = new UnityEngine.Vector3(points[i].transform.localScale.x, points[i].transform.localScale.y, scaleVal);
+                        points[i].transform.localScale = new UnityEngine.Vector3(points[i].transform.localScale.x, points[i].transform.localScale.y, 1.815284F);
                     }
                 }
             }
             else
             {
-                int i = 1;
-                for (; (i <= 32); i = (i + 1))
+                for (int i = 1; i <= 32; i++)
                 {
-                    int scaleVal = 0;
-                    points[i].transform.localScale = new UnityEngine.Vector3(points[i].transform.localScale.x, points[i].transform.localScale.y, scaleVal);
-                    int posVal = 1;
-                    points[i].transform.localPosition = new UnityEngine.Vector3(points[i].transform.localPosition.x, points[i].transform.localPosition.y, posVal);
+                    points[i].transform.localScale = new UnityEngine.Vector3(points[i].transform.localScale.x, points[i].transform.localScale.y, 0);
+                    points[i].transform.localPosition = new UnityEngine.Vector3(points[i].transform.localPosition.x, points[i].transform.localPosition.y, 1);
                 }
             }
         }

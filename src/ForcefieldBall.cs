@@ -14,7 +14,6 @@ public class ForcefieldBall : UnityEngine.MonoBehaviour
     
     public virtual void Update()
     {
-        bool trueValue = true;
         if (!(UnityEngine.Vector3.Distance(transform.position, cam.transform.position) >= (transform.localScale.y * 0.5F)))
         {
             interiorRenderer.SetActive(true);
@@ -22,7 +21,7 @@ public class ForcefieldBall : UnityEngine.MonoBehaviour
         }
         else
         {
-            if ((interiorRendererActive == trueValue))
+            if ((interiorRendererActive == true))
             {
                 interiorRendererActive = false;
                 interiorRenderer.SetActive(false);

@@ -22,15 +22,13 @@ public class Laser : UnityEngine.MonoBehaviour
     
     public virtual void Update()
     {
-        bool trueValue = true;
-        if (on == trueValue)
+        if (on == true)
         {
             UnityEngine.Ray ray = new UnityEngine.Ray(transform.position, transform.forward);
             UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
             if (UnityEngine.Physics.Raycast(ray, out hit))
             {
-                var scaleVal = ((5 * UnityEngine.Vector3.Distance(transform.position, hit.point)) + 1);
-                transform.localScale = new UnityEngine.Vector3(transform.localScale.x, transform.localScale.y, scaleVal);
+                transform.localScale = new UnityEngine.Vector3(transform.localScale.x, transform.localScale.y, 5 * UnityEngine.Vector3.Distance(transform.position, hit.point) + 1);
                 // Damage player
                 if ((hit.transform == player.transform
                             && (player.GetComponent<PlayerMove>().alive == true)))
@@ -47,8 +45,7 @@ public class Laser : UnityEngine.MonoBehaviour
             else
             {
                 sparks.gameObject.SetActive(false);
-                var scaleVal1 = 10000;
-                transform.localScale = new UnityEngine.Vector3(transform.localScale.x, transform.localScale.y, scaleVal1);
+                transform.localScale = new UnityEngine.Vector3(transform.localScale.x, transform.localScale.y, 10000);
             }
             glowLine.SetPosition(1, new UnityEngine.Vector3(0, 0, (transform.localScale.z / 5)));
             // If sibling is available, attribute the on to it

@@ -56,19 +56,18 @@ public class MenuPause : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        System.Boolean isTrue = true;
         if (UnityEngine.Input.GetKeyDown("escape"))
         {
             if (!endGame)
             {
                 if (!paused && player.GetComponent<PlayerMove>().warp == false)
                     Pause();
-                else if (paused == isTrue)
+                else if (paused == true)
                     Resume();
             }
             else if (!paused)
                 Pause();
-            else if (paused == isTrue)
+            else if (paused == true)
                 Resume();
         }
     }
@@ -210,7 +209,6 @@ public class MenuPause : UnityEngine.MonoBehaviour
 
     public virtual void Restart()
     {
-        System.Boolean isTrue = true;
         if (!endGame && !warpZone)
         {
             audioMusic = player.GetComponent<PlayerMove>().audioMusic;
@@ -218,7 +216,7 @@ public class MenuPause : UnityEngine.MonoBehaviour
             UnityEngine.Object.DontDestroyOnLoad(audioMusic);
             UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevelName);
         }
-        else if (warpZone == isTrue)
+        else if (warpZone == true)
             UnityEngine.Application.LoadLevel("warp zone");
         else
             UnityEngine.Application.LoadLevel("level 36");

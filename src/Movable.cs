@@ -7,7 +7,7 @@ public class Movable : UnityEngine.MonoBehaviour
 
     public float angularDragDefault;
 
-    public System.Boolean useGravityDefault = true;
+    public bool useGravityDefault = true;
     public bool inWater;
 
     public bool inSea;
@@ -29,42 +29,41 @@ public class Movable : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        System.Boolean isTrue = true;
         if (!inWater && !inSlime && !inStars && !inSea)
         {
             rb.drag = dragDefault;
             rb.angularDrag = angularDragDefault;
-            if (useGravityDefault == isTrue)
+            if (useGravityDefault == true)
                 rb.useGravity = true;
         }
-        else if (inWater == isTrue)
+        else if (inWater == true)
         {
             rb.drag = 1;
             rb.angularDrag = 1;
             rb.useGravity = false;
         }
-        else if (inSlime == isTrue)
+        else if (inSlime == true)
         {
             rb.drag = 3;
             rb.angularDrag = 3;
             rb.useGravity = false;
         }
-        else if (inStars == isTrue)
+        else if (inStars == true)
         {
             rb.drag = dragDefault;
             rb.angularDrag = angularDragDefault;
             rb.useGravity = false;
         }
-        else if (inSea == isTrue)
+        else if (inSea == true)
         {
             rb.drag = 0.5f;
             rb.angularDrag = 0.5f;
-            if (useGravityDefault == isTrue)
+            if (useGravityDefault == true)
                 rb.useGravity = true;
         }
         if (player.GetComponent<PlayerMove>().won == true)
             rb.isKinematic = true;
-        if (launching == isTrue)
+        if (launching == true)
             if (!(launchingTimer <= 0))
             launchingTimer -= UnityEngine.Time.deltaTime;
         else

@@ -36,8 +36,7 @@ public class Barrel : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update()
 	{
-		bool TRUE = true;
-		if (exploding == TRUE)
+		if (exploding == true)
 		{
 			if (!(delayTimer <= 0))
 			{

@@ -63,50 +63,44 @@ public class ComputerKeyboard : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update()
 	{
-		bool TRUE = true;
-		if (!hacked && playerIn == TRUE)
+		if (!hacked && playerIn == true)
 		{
 			if (!(blackout[0].localScale.x <= 0))
 			{
-				float newWidth = blackout[0].localScale.x - hackSpeed * Time.deltaTime;
 				Vector3 scale = blackout[0].localScale;
-				scale.x = newWidth;
+				scale.x -= hackSpeed * Time.deltaTime;
 				blackout[0].localScale = scale;
 			}
 			else
 			{
 				if (!(blackout[1].localScale.x <= 0))
 				{
-					float newWidth = blackout[1].localScale.x - hackSpeed * Time.deltaTime;
 					Vector3 scale = blackout[1].localScale;
-					scale.x = newWidth;
+					scale.x -= hackSpeed * Time.deltaTime;
 					blackout[1].localScale = scale;
 				}
 				else
 				{
 					if (!(blackout[2].localScale.x <= 0))
 					{
-						float newWidth = blackout[2].localScale.x - hackSpeed * Time.deltaTime;
 						Vector3 scale = blackout[2].localScale;
-						scale.x = newWidth;
+						scale.x -= hackSpeed * Time.deltaTime;
 						blackout[2].localScale = scale;
 					}
 					else
 					{
 						if (!(blackout[3].localScale.x <= 0))
 						{
-							float newWidth = blackout[3].localScale.x - hackSpeed * Time.deltaTime;
 							Vector3 scale = blackout[3].localScale;
-							scale.x = newWidth;
+							scale.x -= hackSpeed * Time.deltaTime;
 							blackout[3].localScale = scale;
 						}
 						else
 						{
 							if (!(blackout[4].localScale.x <= 0))
 							{
-								float newWidth = blackout[4].localScale.x - hackSpeed * Time.deltaTime;
 								Vector3 scale = blackout[4].localScale;
-								scale.x = newWidth;
+								scale.x -= hackSpeed * Time.deltaTime;
 								blackout[4].localScale = scale;
 							}
 							else
@@ -132,7 +126,7 @@ public class ComputerKeyboard : MonoBehaviour
 								{
 									((EnemyRadial)targetEnemyRadial.GetComponent(typeof(EnemyRadial))).alive = true;
 								}
-								if (terminal == TRUE)
+								if (terminal == true)
 								{
 									Application.Quit();
 								}

@@ -20,10 +20,9 @@ public class EnemyNano : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		bool TRUE = true;
 		if (((PlayerMove)player.GetComponent(typeof(PlayerMove))).alive == true)
 		{
-			if (chasing == TRUE)
+			if (chasing == true)
 			{
 				if (Vector3.Distance(transform.position, player.transform.position) < attackRange)
 				{

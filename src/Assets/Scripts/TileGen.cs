@@ -56,8 +56,7 @@ public class TileGen : MonoBehaviour
 
 		public virtual void Refresh ()
 	{
-			bool bi = true;
-			if (hacked1 == bi || hacked2 == bi || hacked3 == bi || hacked4 == bi){
+			if (hacked1 == true || hacked2 == true || hacked3 == true || hacked4 == true){
 					//move the old map
 					tileChecker1.transform.position = new Vector3 (0, -25, -150);
 					tileChecker2.transform.position = new Vector3 (0, -25, -150);
@@ -537,12 +536,11 @@ public class TileGen : MonoBehaviour
 			
 
 	public virtual void Update(){
-		bool a = true;
 		if( hackCounter1.activeSelf == false && hackCounter2.activeSelf == false && hackCounter3.activeSelf == false && hackCounter4.activeSelf == false){
 			targetDeactivate.SetActive(false);
 		}
 
-			if (refreshLevelEveryTimeYouHackAComputer == a ){
+			if (refreshLevelEveryTimeYouHackAComputer == true){
 			if (hacked1 == false && hackCounter1.activeSelf == false) {
 				hacked1 = true;
 				Refresh ();

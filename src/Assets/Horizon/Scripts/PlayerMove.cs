@@ -197,14 +197,13 @@ public class PlayerMove : MonoBehaviour
 
 	void FixedUpdate()
 	{
-		bool on = true;
 		if (inWater == false && inSlime == false && inStars == false)
 		{
-			if ((Input.GetKey("left shift") || Input.GetKey("right shift")) && grounded == on)
+			if ((Input.GetKey("left shift") || Input.GetKey("right shift")) && grounded == true)
 			{
 				rb.velocity = rb.velocity * 0.875f;
 				rb.angularVelocity = rb.angularVelocity * 0.9375f;
-				if (tutorial == on)
+				if (tutorial == true)
 				{
 					GetComponent<PlayerTutorial>().braked = true;
 					GetComponent<PlayerTutorial>().textBrake.SetActive(false);
@@ -234,7 +233,7 @@ public class PlayerMove : MonoBehaviour
 		}
 		else
 		{
-			if ((Input.GetKey("left shift") || Input.GetKey("right shift")) && grounded == on)
+			if ((Input.GetKey("left shift") || Input.GetKey("right shift")) && grounded == true)
 			{
 				rb.velocity = rb.velocity * 0.875f;
 				rb.angularVelocity = rb.angularVelocity * 0.9375f;
@@ -265,8 +264,7 @@ public class PlayerMove : MonoBehaviour
 
 	void Update()
 	{
-		bool on = true;
-		if (dying == on && fadeToBlack == false)
+		if (dying == true && fadeToBlack == false)
 		{
 			if (dyingTimer > 0) dyingTimer -= Time.deltaTime;
 			else
@@ -275,7 +273,7 @@ public class PlayerMove : MonoBehaviour
 				fadeToBlack = true;
 			}
 		}
-		if (fallingToDeath == on && fallen == false)
+		if (fallingToDeath == true && fallen == false)
 		{
 			if (fallingToDeathTimer > 0) fallingToDeathTimer -= Time.deltaTime;
 			else
@@ -284,7 +282,7 @@ public class PlayerMove : MonoBehaviour
 				Die();
 			}
 		}
-		if (fxOn == on)
+		if (fxOn == true)
 		{
 			if (fxTimer > 0) fxTimer -= Time.deltaTime;
 			else
@@ -295,7 +293,7 @@ public class PlayerMove : MonoBehaviour
 				fxOn = false;
 			}
 		}
-		if (won == on || warp == on)
+		if (won == true || warp == true)
 		{
 			mixerMain.SetFloat("volume", -80);
 		}
@@ -308,7 +306,7 @@ public class PlayerMove : MonoBehaviour
 			}
 		}
 		jumpEffect.transform.position = new Vector3(transform.position.x, transform.position.y - 0.5f, transform.position.z);
-		if (inWater == on && alive == on)
+		if (inWater == true && alive == true)
 		{
 			rb.useGravity = false;
 			rb.drag = 1;
@@ -316,7 +314,7 @@ public class PlayerMove : MonoBehaviour
 			if (rb.velocity.magnitude > 5) audioSwim.SetActive(true);
 			else audioSwim.SetActive(false);
 		}
-		else if (inSea == on && alive == on)
+		else if (inSea == true && alive == true)
 		{
 			rb.useGravity = true;
 			rb.drag = 0.5f;
@@ -324,7 +322,7 @@ public class PlayerMove : MonoBehaviour
 			if (rb.velocity.magnitude > 5) audioSwim.SetActive(true);
 			else audioSwim.SetActive(false);
 		}
-		else if (inSlime == on && alive == on)
+		else if (inSlime == true && alive == true)
 		{
 			rb.useGravity = false;
 			rb.drag = 3;
@@ -332,7 +330,7 @@ public class PlayerMove : MonoBehaviour
 			if (rb.velocity.magnitude > 1.666f) audioSwim.SetActive(true);
 			else audioSwim.SetActive(false);
 		}
-		else if (inStars == on && alive == on)
+		else if (inStars == true && alive == true)
 		{
 			rb.useGravity = false;
 			rb.drag = 0.5f;
@@ -346,13 +344,13 @@ public class PlayerMove : MonoBehaviour
 			rb.angularDrag = 0;
 			audioSwim.SetActive(false);
 		}
-		if (hacking == on && alive == on) audioHack.SetActive(true);
+		if (hacking == true && alive == true) audioHack.SetActive(true);
 		else audioHack.SetActive(false);
-		if (Input.GetKey("space") && alive == on)
+		if (Input.GetKey("space") && alive == true)
 		{
-			if (grounded == on || climb == on)
+			if (grounded == true || climb == true)
 			{
-				if (jumpReady == on)
+				if (jumpReady == true)
 				{
 					if (Time.timeScale > 0)
 					{
@@ -362,7 +360,7 @@ public class PlayerMove : MonoBehaviour
 						{
 							camAudio.PlayOneShot(audioJump, vol);
 							jumpEffect.Emit(25);
-							if (tutorial == on)
+							if (tutorial == true)
 							{
 								GetComponent<PlayerTutorial>().jumped = true;
 								GetComponent<PlayerTutorial>().textJump.SetActive(false);
@@ -374,7 +372,7 @@ public class PlayerMove : MonoBehaviour
 		}
 		else if (Input.GetKey("w") || Input.GetKey("up"))
 		{
-			if (climb == on)
+			if (climb == true)
 			{
 				if (rb.velocity.y < jumpVelocity) rb.velocity = new Vector3(rb.velocity.x, jumpVelocity, rb.velocity.z);
 				jumpReady = false;
@@ -389,7 +387,7 @@ public class PlayerMove : MonoBehaviour
 				jumpReady = true;
 			}
 		}
-		if (dashIsAThing == on && alive == on)
+		if (dashIsAThing == true && alive == true)
 		{
 			if (Input.GetMouseButtonDown(0))
 			{
@@ -402,9 +400,9 @@ public class PlayerMove : MonoBehaviour
 				}
 			}
 		}
-		if (alive == on && (Input.GetKey("space") || Input.GetKey("w") || Input.GetKey("up"))) 
+		if (alive == true && (Input.GetKey("space") || Input.GetKey("w") || Input.GetKey("up"))) 
 		{
-			if (climb == on) audioClimb.SetActive(true); 
+			if (climb == true) audioClimb.SetActive(true); 
 			else audioClimb.SetActive(false);
 		}
 		else audioClimb.SetActive(false);
@@ -433,13 +431,12 @@ public class PlayerMove : MonoBehaviour
 			angelShoulder.transform.localRotation = Quaternion.Slerp(angelShoulder.transform.localRotation, Quaternion.Euler(angelShoulderTargetRotation), 4 * Time.deltaTime);
 			angelForearm.transform.localRotation = Quaternion.Slerp(angelForearm.transform.localRotation, Quaternion.Euler(angelForearmTargetRotation), 4 * Time.deltaTime);
 		}
-		if (fadeToBlack == on)
+		if (fadeToBlack == true)
 		{
 			if (overlayBlack.color.a < 1) 
 			{
-				float a = overlayBlack.color.a + (3.75f * Time.deltaTime);
 				Color newColor = overlayBlack.color;
-				newColor.a = a;
+				newColor.a += 3.75f * Time.deltaTime;
 				overlayBlack.color = newColor;
 			}
 			else
@@ -451,13 +448,12 @@ public class PlayerMove : MonoBehaviour
 				Application.LoadLevel( nextLevel );
 			}
 		}
-		if (fadeToWhite == on)
+		if (fadeToWhite == true)
 		{
 			if (overlayWhite.color.a < 1) 
 			{
-				float a = overlayWhite.color.a + (1.25f * Time.deltaTime);
 				Color newColor = overlayWhite.color;
-				newColor.a = a;
+				newColor.a += 1.25f * Time.deltaTime;
 				overlayWhite.color = newColor;
 			}
 			else
@@ -474,12 +470,12 @@ public class PlayerMove : MonoBehaviour
 				Application.LoadLevel( nextLevel );
 			}
 		}
-		if (winning == on)
+		if (winning == true)
 		{
 			if (winTimer > 0) winTimer -= Time.deltaTime;
 			else fadeToWhite = true;
 		}
-		if (warp == on)
+		if (warp == true)
 		{
 			if (pixelize < 32) 
 			{
@@ -496,7 +492,7 @@ public class PlayerMove : MonoBehaviour
 				else Application.LoadLevel( nextLevel );
 			}
 		}
-		if (launching == on)
+		if (launching == true)
 		{
 			if (launchingTimer > 0) launchingTimer -= Time.deltaTime;
 			else
@@ -584,8 +580,7 @@ public class PlayerMove : MonoBehaviour
 
 	public void Win()
 	{
-		bool on = true;
-		if (alive == on && falling == false && fallen == false && won == false)
+		if (alive == true && falling == false && fallen == false && won == false)
 		{
 			won = true;
 			camAudioWin.PlayOneShot(audioWin, vol * 2.5f);
@@ -601,8 +596,7 @@ public class PlayerMove : MonoBehaviour
 
 	public void Warp()
 	{
-		bool on = true;
-		if (warp == false && alive == on && falling == false && fallen == false && won == false)
+		if (warp == false && alive == true && falling == false && fallen == false && won == false)
 		{
 			warp = true;
 			Destroy(audioMusic);
