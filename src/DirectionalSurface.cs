@@ -5,7 +5,7 @@ public class DirectionalSurface : UnityEngine.MonoBehaviour
 
     public virtual void OnCollisionStay(UnityEngine.Collision other)
     {
-        if ((bool)other.gameObject.GetComponent("PlayerMove"))
+        if (other.gameObject.GetComponent("PlayerMove"))
             other.gameObject.GetComponent<UnityEngine.Rigidbody>().AddForce(transform.up * boostForce, UnityEngine.ForceMode.VelocityChange);
     }
 }

@@ -9,8 +9,8 @@ public class InstantSpawner : UnityEngine.MonoBehaviour
     
     public virtual void Start()
     {
-        UnityEngine.GameObject indicatorInstance = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(prefab, trans.position, trans.rotation)));
-        indicatorInstance.transform.localScale = (indicatorInstance.transform.localScale * scaleMultiplier);
+        UnityEngine.GameObject indicatorInstance = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(prefab, trans.position, trans.rotation);
+        indicatorInstance.transform.localScale = indicatorInstance.transform.localScale * scaleMultiplier;
         UnityEngine.Object.Destroy(gameObject);
     }
 }

@@ -22,7 +22,7 @@ public class PlayerTutorial : MonoBehaviour
 	
 	// Use this for initialization
 	public virtual void Start () {
-		spawner = (GameObject)GetComponent<PlayerMove>().spawner;
+		spawner = GetComponent<PlayerMove>().spawner;
 		if(spawner.GetComponent<PlayerSpawner>().tutorialLevel==true){
 			tutorialLevel = true;
 			camTrans = GameObject.Find("Camera").transform;

@@ -16,7 +16,7 @@ public class Sea : MonoBehaviour
 	public virtual void Start () {
 		cam = GameObject.Find("Camera");
 		camAudio = cam.GetComponent<AudioSource>();
-		camOverlay = (GameObject)cam.GetComponent<CameraManager>().overlaySea;
+		camOverlay = cam.GetComponent<CameraManager>().overlaySea;
 	}
 	
 	// Update is called once per frame

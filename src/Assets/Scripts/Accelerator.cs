@@ -12,26 +12,26 @@ public class Accelerator : MonoBehaviour
 	// Start is called before the first frame update
 	public virtual void Start()
 	{
-		camAudio = (GameObject.Find("Camera").GetComponent<AudioSource>());
+		camAudio = GameObject.Find("Camera").GetComponent<AudioSource>();
 	}
 
 	public virtual void OnTriggerStay(Collider other)
 	{
-		if (!!other.gameObject.GetComponent(typeof(Movable)) && ((Movable)other.gameObject.GetComponent(typeof(Movable))).launching == false)
+		if (other.gameObject.GetComponent<Movable>() && other.gameObject.GetComponent<Movable>().launching == false)
 		{
 			other.gameObject.GetComponent<Rigidbody>().isKinematic = true;
-			((Movable)other.gameObject.GetComponent(typeof(Movable))).launching = true;
+			other.gameObject.GetComponent<Movable>().launching = true;
 			other.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 			other.gameObject.GetComponent<Rigidbody>().AddForce(transform.up * launchForce, ForceMode.VelocityChange);
-			if (!!other.gameObject.GetComponent(typeof(Barrel)))
+			if (other.gameObject.GetComponent<Barrel>())
 			{
 				camAudio.PlayOneShot(audioLaunch, volume);
 			}
 		}
-		if (!!other.gameObject.GetComponent(typeof(PlayerMove)) && ((PlayerMove)other.gameObject.GetComponent(typeof(PlayerMove))).launching == false)
+		if (other.gameObject.GetComponent<PlayerMove>() && other.gameObject.GetComponent<PlayerMove>().launching == false)
 		{
 			other.gameObject.GetComponent<Rigidbody>().isKinematic = true;
-			((PlayerMove)other.gameObject.GetComponent(typeof(PlayerMove))).launching = true;
+			other.gameObject.GetComponent<PlayerMove>().launching = true;
 			other.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 			other.gameObject.GetComponent<Rigidbody>().AddForce(transform.up * launchForce, ForceMode.VelocityChange);
 			camAudio.PlayOneShot(audioLaunch, volume);

@@ -7,13 +7,13 @@ public class Cake : MonoBehaviour
 {
 	public virtual void OnCollisionEnter(Collision collision)
 	{
-		if (!!collision.gameObject.GetComponent(typeof(PlayerMove)))
+		if (collision.gameObject.GetComponent<PlayerMove>())
 		{
-			((PlayerMove)(collision.gameObject.GetComponent(typeof(PlayerMove)))).Win();
-			if (!!GetComponent(typeof(MirrorOnly)))
+			collision.gameObject.GetComponent<PlayerMove>().Win();
+			if (GetComponent<MirrorOnly>())
 			{
-				((MirrorOnly)GetComponent(typeof(MirrorOnly))).rendsVisible.SetActive(true);
-				((MirrorOnly)GetComponent(typeof(MirrorOnly))).rendsInvisible.SetActive(false);
+				GetComponent<MirrorOnly>().rendsVisible.SetActive(true);
+				GetComponent<MirrorOnly>().rendsInvisible.SetActive(false);
 			}
 		}
 	}

@@ -8,10 +8,10 @@ public class CakeCola : MonoBehaviour
 	private bool got;
 	public virtual void OnCollisionEnter(Collision collision)
 	{
-		if (!!collision.gameObject.GetComponent(typeof(PlayerMove)) && !got)
+		if (collision.gameObject.GetComponent<PlayerMove>() && !got)
 		{
 			got = true;
-			((PlayerMove)collision.gameObject.GetComponent(typeof(PlayerMove))).Warp();
+			collision.gameObject.GetComponent<PlayerMove>().Warp();
 		}
 	}
 

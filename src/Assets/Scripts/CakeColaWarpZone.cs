@@ -9,12 +9,12 @@ public class CakeColaWarpZone : MonoBehaviour
 	public string levelName;
 	public virtual void OnCollisionEnter(Collision collision)
 	{
-		if (!!collision.gameObject.GetComponent(typeof(PlayerMove)) && !got)
+		if (collision.gameObject.GetComponent<PlayerMove>() && !got)
 		{
 			got = true;
-            ((PlayerMove)(collision.gameObject.GetComponent(typeof(PlayerMove)))).returnWarp = true;
-            ((PlayerMove)(collision.gameObject.GetComponent(typeof(PlayerMove)))).nextLevel = levelName;
-			((PlayerMove)collision.gameObject.GetComponent(typeof(PlayerMove))).Warp();
+			collision.gameObject.GetComponent<PlayerMove>().returnWarp = true;
+			collision.gameObject.GetComponent<PlayerMove>().nextLevel = levelName;
+			collision.gameObject.GetComponent<PlayerMove>().Warp();
 		}
 	}
 

@@ -28,7 +28,7 @@ public class Cd : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision collision)
 	{
-		if (!!collision.gameObject.GetComponent(typeof(PlayerMove)))
+		if (collision.gameObject.GetComponent<PlayerMove>())
 		{
 			camAudio.PlayOneShot(audioGet, volume);
 			PlayerPrefs.SetInt("cd" + id, 1);

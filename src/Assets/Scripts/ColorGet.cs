@@ -24,7 +24,7 @@ public class ColorGet : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision collision)
 	{
-		if (!!collision.gameObject.GetComponent(typeof(PlayerMove)))
+		if (collision.gameObject.GetComponent<PlayerMove>())
 		{
 			camAudio.PlayOneShot(audioGet, volume);
 			PlayerPrefs.SetInt("color" + id, 1);

@@ -25,27 +25,27 @@ public class ComputerKeyboard : MonoBehaviour
 
 	public virtual void OnTriggerStay(Collider collider)
 	{
-		if (!!collider.gameObject.GetComponent(typeof(PlayerMove)))
+		if (collider.gameObject.GetComponent<PlayerMove>())
 		{
-			if (!hacked && ((PlayerMove)collider.gameObject.GetComponent(typeof(PlayerMove))).alive == true)
+			if (!hacked && collider.gameObject.GetComponent<PlayerMove>().alive == true)
 			{
 				playerIn = true;
-				((PlayerMove)collider.gameObject.GetComponent(typeof(PlayerMove))).hacking = true;
+				collider.gameObject.GetComponent<PlayerMove>().hacking = true;
 			}
 			else
 			{
 				playerIn = false;
-				((PlayerMove)collider.gameObject.GetComponent(typeof(PlayerMove))).hacking = false;
+				collider.gameObject.GetComponent<PlayerMove>().hacking = false;
 			}
 		}
 	}
 
 	public virtual void OnTriggerExit(Collider collider)
 	{
-		if (!!collider.gameObject.GetComponent(typeof(PlayerMove)))
+		if (collider.gameObject.GetComponent<PlayerMove>())
 		{
 			playerIn = false;
-			((PlayerMove)collider.gameObject.GetComponent(typeof(PlayerMove))).hacking = false;
+			collider.gameObject.GetComponent<PlayerMove>().hacking = false;
 		}
 	}
 
@@ -120,11 +120,11 @@ public class ComputerKeyboard : MonoBehaviour
 								}
 								if (targetLaserDevice != null)
 								{
-									((Laser)targetLaserDevice.GetComponent(typeof(Laser))).on = false;
+									targetLaserDevice.GetComponent<Laser>().on = false;
 								}
 								if (targetEnemyRadial != null)
 								{
-									((EnemyRadial)targetEnemyRadial.GetComponent(typeof(EnemyRadial))).alive = true;
+									targetEnemyRadial.GetComponent<EnemyRadial>().alive = true;
 								}
 								if (terminal == true)
 								{

@@ -16,21 +16,21 @@ public class Conveyor : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider collider)
 	{
-		if (!!collider.gameObject.GetComponent(typeof(Movable)))
+		if (collider.gameObject.GetComponent<Movable>())
 		{
-			((Movable)collider.gameObject.GetComponent(typeof(Movable))).inStars = true;
+			collider.gameObject.GetComponent<Movable>().inStars = true;
 		}
-		if (!!collider.gameObject.GetComponent(typeof(PlayerMove)))
+		if (collider.gameObject.GetComponent<PlayerMove>())
 		{
-			((PlayerMove)collider.gameObject.GetComponent(typeof(PlayerMove))).inStars = true;
+			collider.gameObject.GetComponent<PlayerMove>().inStars = true;
 		}
 	}
 
 	public virtual void OnTriggerStay(Collider collider)
 	{
-		if (!!collider.gameObject.GetComponent(typeof(Movable)))
+		if (collider.gameObject.GetComponent<Movable>())
 		{
-			if (!!collider.gameObject.GetComponent(typeof(EnemyNano)))
+			if (collider.gameObject.GetComponent<EnemyNano>())
 			{
 				collider.gameObject.GetComponent<Rigidbody>().AddForce(transform.up * driftForce * 5, ForceMode.Acceleration);
 			}
@@ -45,7 +45,7 @@ public class Conveyor : MonoBehaviour
 				collider.gameObject.GetComponent<Rigidbody>().velocity = velocity;
 			}
 		}
-		if (!!collider.gameObject.GetComponent(typeof(PlayerMove)))
+		if (collider.gameObject.GetComponent<PlayerMove>())
 		{
 			collider.gameObject.GetComponent<Rigidbody>().AddForce(transform.up * driftForce, ForceMode.Acceleration);
 			if (!(collider.gameObject.GetComponent<Rigidbody>().velocity.y >= 0))
@@ -59,13 +59,13 @@ public class Conveyor : MonoBehaviour
 
 	public virtual void OnTriggerExit(Collider collider)
 	{
-		if (!!collider.gameObject.GetComponent(typeof(Movable)))
+		if (collider.gameObject.GetComponent<Movable>())
 		{
-			((Movable)collider.gameObject.GetComponent(typeof(Movable))).inStars = false;
+			collider.gameObject.GetComponent<Movable>().inStars = false;
 		}
-		if (!!collider.gameObject.GetComponent(typeof(PlayerMove)))
+		if (collider.gameObject.GetComponent<PlayerMove>())
 		{
-			((PlayerMove)collider.gameObject.GetComponent(typeof(PlayerMove))).inStars = false;
+			collider.gameObject.GetComponent<PlayerMove>().inStars = false;
 		}
 	}
 

@@ -20,7 +20,7 @@ public class EnemyNano : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		if (((PlayerMove)player.GetComponent(typeof(PlayerMove))).alive == true)
+		if (player.GetComponent<PlayerMove>().alive == true)
 		{
 			if (chasing == true)
 			{
@@ -41,7 +41,7 @@ public class EnemyNano : MonoBehaviour
 				}
 			}
 		}
-		if (((PlayerMove)player.GetComponent(typeof(PlayerMove))).won == true || ((PlayerMove)player.GetComponent(typeof(PlayerMove))).warp == true)
+		if (player.GetComponent<PlayerMove>().won == true || player.GetComponent<PlayerMove>().warp == true)
 		{
 			rb.isKinematic = true;
 		}

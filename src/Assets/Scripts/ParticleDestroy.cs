@@ -6,7 +6,7 @@ public class ParticleDestroy : MonoBehaviour
 {
 	public virtual void LateUpdate()
 	{
-		if (!((ParticleSystem)GetComponent(typeof(ParticleSystem))).IsAlive())
+		if (!GetComponent<ParticleSystem>().IsAlive())
 			Destroy(gameObject);
 	}
 

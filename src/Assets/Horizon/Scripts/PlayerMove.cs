@@ -125,7 +125,7 @@ public class PlayerMove : MonoBehaviour
 	void Start()
 	{
 		currentLevelNumber = spawner.GetComponent<PlayerSpawner>().currentLevelNumber;
-		nextLevel = spawner.GetComponent<PlayerSpawner>().nextLevelName.ToString();
+		nextLevel = spawner.GetComponent<PlayerSpawner>().nextLevelName;
 		musicOverlapToNextLevel = spawner.GetComponent<PlayerSpawner>().musicOverlapToNextLevel;
 		tutorial = spawner.GetComponent<PlayerSpawner>().tutorialLevel;
 		fall = spawner.GetComponent<PlayerSpawner>().playerFallDistance;
