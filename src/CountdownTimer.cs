@@ -36,12 +36,12 @@ public class CountdownTimer : UnityEngine.MonoBehaviour
         if (on == true)
         {
             countdownTimerRenderer.SetActive(true);
-            if (!(timer <= 0))
+            if (timer > 0)
             {
                 if (sibling != null)
                     sibling.GetComponent<CountdownTimer>().on = true;
                 timer -= UnityEngine.Time.deltaTime;
-                if (!(timer <= timerRedZone))
+                if (timer > timerRedZone)
                     timerImage.color = colorBlueZone;
                 else
                     timerImage.color = colorRedZone;

@@ -29,9 +29,9 @@ public class EnemyDrone : UnityEngine.MonoBehaviour
     {
         if (player.GetComponent<PlayerMove>().alive == true)
         {
-            if (!chasing && !(UnityEngine.Vector3.Distance(transform.position, player.transform.position) >= chaseRange) && !(UnityEngine.Vector3.Distance(transform.position, player.transform.position) <= 10))
+            if (!chasing && UnityEngine.Vector3.Distance(transform.position, player.transform.position) < chaseRange && UnityEngine.Vector3.Distance(transform.position, player.transform.position) > 10)
                 chasing = true;
-            if (chasing == true && !(UnityEngine.Vector3.Distance(transform.position, player.transform.position) <= ignoreRange))
+            if (chasing == true && UnityEngine.Vector3.Distance(transform.position, player.transform.position) > ignoreRange)
                 chasing = false;
             if (chasing == true)
                 rb.AddForce((player.transform.position - transform.position) * speed, UnityEngine.ForceMode.VelocityChange);
@@ -42,7 +42,7 @@ public class EnemyDrone : UnityEngine.MonoBehaviour
     {
         if (!attacking && laserBase != null)
         {
-            if (!(UnityEngine.Vector3.Distance(transform.position, player.transform.position) >= 50))
+            if (UnityEngine.Vector3.Distance(transform.position, player.transform.position) < 50)
             {
                 attacking = true;
                 laserBase.SetActive(true);
@@ -52,7 +52,7 @@ public class EnemyDrone : UnityEngine.MonoBehaviour
         {
             laserBase.transform.position = transform.position;
             laserBase.transform.rotation = UnityEngine.Quaternion.Slerp(laserBase.transform.rotation, UnityEngine.Quaternion.LookRotation(player.transform.position - transform.position), laserSpeed * UnityEngine.Time.deltaTime);
-            if (!(UnityEngine.Vector3.Distance(transform.position, player.transform.position) <= 100))
+            if (UnityEngine.Vector3.Distance(transform.position, player.transform.position) > 100)
             {
                 attacking = false;
                 laserBase.transform.rotation = UnityEngine.Quaternion.LookRotation(UnityEngine.Vector3.up);

@@ -26,19 +26,19 @@ public class EnemyRadial : UnityEngine.MonoBehaviour
     
     public virtual void Update()
     {
-        if ((player.GetComponent<PlayerMove>().won == true
-            || player.GetComponent<PlayerMove>().warp == true))
+        if (player.GetComponent<PlayerMove>().won == true
+            || player.GetComponent<PlayerMove>().warp == true)
         {
             speed = 0;
         }
         // If sibling is available, attribute the alive to it if the current object is alive
         if (alive == true)
         {
-            if (!(sibling == null))
+            if (sibling != null)
             {
                 sibling.GetComponent<EnemyRadial>().alive = true;
             }
-            if (!(points[1].transform.localPosition.z >= limit))
+            if (points[1].transform.localPosition.z < limit)
             {
                 points[1].transform.localPosition += new UnityEngine.Vector3(0, 0, (speed * UnityEngine.Time.deltaTime));
                 points[2].transform.localPosition += new UnityEngine.Vector3(0, 0, (speed * UnityEngine.Time.deltaTime));
@@ -72,7 +72,7 @@ public class EnemyRadial : UnityEngine.MonoBehaviour
                 points[30].transform.localPosition += new UnityEngine.Vector3(0, 0, (speed * UnityEngine.Time.deltaTime));
                 points[31].transform.localPosition += new UnityEngine.Vector3(0, 0, (speed * UnityEngine.Time.deltaTime));
                 points[32].transform.localPosition += new UnityEngine.Vector3(0, 0, (speed * UnityEngine.Time.deltaTime));
-                if (!(points[1].transform.localPosition.z < 1.5F))
+                if (points[1].transform.localPosition.z >= 1.5F)
                 {
                     for (int i = 1; i <= 32; i++)
                     {

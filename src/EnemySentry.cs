@@ -27,9 +27,9 @@ public class EnemySentry : UnityEngine.MonoBehaviour
     
     public virtual void Update()
     {
-        if (attacking == false && !(laserBase == null))
+        if (attacking == false && laserBase != null)
         {
-            if (!(UnityEngine.Vector3.Distance(transform.position, player.transform.position) >= chaseRange))
+            if (UnityEngine.Vector3.Distance(transform.position, player.transform.position) < chaseRange)
             {
                 attacking = true;
                 laserBase.SetActive(true);
@@ -37,11 +37,11 @@ public class EnemySentry : UnityEngine.MonoBehaviour
         }
         else
         {
-            if (!(laserBase == null))
+            if (laserBase != null)
             {
                 laserBase.transform.position = transform.position;
-                laserBase.transform.rotation = UnityEngine.Quaternion.Slerp(laserBase.transform.rotation, UnityEngine.Quaternion.LookRotation((player.transform.position - transform.position)), (laserSpeed * UnityEngine.Time.deltaTime));
-                if (!(UnityEngine.Vector3.Distance(transform.position, player.transform.position) <= ignoreRange))
+                laserBase.transform.rotation = UnityEngine.Quaternion.Slerp(laserBase.transform.rotation, UnityEngine.Quaternion.LookRotation(player.transform.position - transform.position), laserSpeed * UnityEngine.Time.deltaTime);
+                if (UnityEngine.Vector3.Distance(transform.position, player.transform.position) > ignoreRange)
                 {
                     attacking = false;
                     laserBase.transform.rotation = UnityEngine.Quaternion.LookRotation(UnityEngine.Vector3.up);
@@ -49,8 +49,8 @@ public class EnemySentry : UnityEngine.MonoBehaviour
                 }
             }
         }
-        if ((player.GetComponent<PlayerMove>().won == true
-            || (player.GetComponent<PlayerMove>().warp == true)))
+        if (player.GetComponent<PlayerMove>().won == true
+            || player.GetComponent<PlayerMove>().warp == true)
         {
             UnityEngine.Object.Destroy(laserBase);
         }

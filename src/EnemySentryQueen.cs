@@ -45,50 +45,54 @@ public class EnemySentryQueen : UnityEngine.MonoBehaviour
             UnityEngine.Object.Destroy(laserBase);
         }
         else if (!attacking)
+        {
             if (!searching)
-        {
-            if (!(UnityEngine.Vector3.Distance(transform.position, player.transform.position) >= chaseRange))
             {
-                searching = true;
-                laserBase.SetActive(true);
+                if (UnityEngine.Vector3.Distance(transform.position, player.transform.position) < chaseRange)
+                {
+                    searching = true;
+                    laserBase.SetActive(true);
+                }
+                if (UnityEngine.Vector3.Distance(transform.position, player.transform.position) > ignoreRange)
+                    laserBase.transform.rotation = UnityEngine.Quaternion.LookRotation(UnityEngine.Vector3.up);
             }
-            if (!(UnityEngine.Vector3.Distance(transform.position, player.transform.position) <= ignoreRange))
-                laserBase.transform.rotation = UnityEngine.Quaternion.LookRotation(UnityEngine.Vector3.up);
-        }
-        else if (!lockedOn)
-        {
-            laserBase.transform.position = transform.position;
-            if (!(UnityEngine.Vector3.Angle(laserBase.transform.forward, player.transform.position - transform.position) >= 5))
-                laserSpeed = 50;
-            else if (!(UnityEngine.Vector3.Angle(laserBase.transform.forward, player.transform.position - transform.position) >= 15))
-                laserSpeed = 25;
+            else if (!lockedOn)
+            {
+                laserBase.transform.position = transform.position;
+                if (UnityEngine.Vector3.Angle(laserBase.transform.forward, player.transform.position - transform.position) < 5)
+                    laserSpeed = 50;
+                else if (UnityEngine.Vector3.Angle(laserBase.transform.forward, player.transform.position - transform.position) < 15)
+                    laserSpeed = 25;
+                else
+                    laserSpeed = 12.5f;
+                laserBase.transform.rotation = UnityEngine.Quaternion.Slerp(laserBase.transform.rotation, UnityEngine.Quaternion.LookRotation(player.transform.position - transform.position), laserSpeed * UnityEngine.Time.deltaTime);
+                if (UnityEngine.Vector3.Distance(transform.position, player.transform.position) > ignoreRange)
+                {
+                    searching = false;
+                    laserBase.transform.rotation = UnityEngine.Quaternion.LookRotation(UnityEngine.Vector3.up);
+                    laserBase.SetActive(false);
+                }
+            }
             else
-                laserSpeed = 12.5f;
-            laserBase.transform.rotation = UnityEngine.Quaternion.Slerp(laserBase.transform.rotation, UnityEngine.Quaternion.LookRotation(player.transform.position - transform.position), laserSpeed * UnityEngine.Time.deltaTime);
-            if (!(UnityEngine.Vector3.Distance(transform.position, player.transform.position) <= ignoreRange))
             {
                 searching = false;
-                laserBase.transform.rotation = UnityEngine.Quaternion.LookRotation(UnityEngine.Vector3.up);
-                laserBase.SetActive(false);
+                chargeTimer = chargeTimerMax;
+                attacking = true;
             }
         }
-        else
-        {
-            searching = false;
-            chargeTimer = chargeTimerMax;
-            attacking = true;
-        }
         else if (!firing)
-            if (!(chargeTimer <= 0))
-            chargeTimer -= UnityEngine.Time.deltaTime;
-        else
         {
-            firing = true;
-            chargeTimer = chargeTimerMax;
-            bigLaserBase.SetActive(true);
-            bigLaserBase.transform.rotation = laserBase.transform.rotation;
+            if (chargeTimer > 0)
+                chargeTimer -= UnityEngine.Time.deltaTime;
+            else
+            {
+                firing = true;
+                chargeTimer = chargeTimerMax;
+                bigLaserBase.SetActive(true);
+                bigLaserBase.transform.rotation = laserBase.transform.rotation;
+            }
         }
-        else if (!(firingTimer <= 0))
+        else if (firingTimer > 0)
             firingTimer -= UnityEngine.Time.deltaTime;
         else
         {
@@ -99,7 +103,7 @@ public class EnemySentryQueen : UnityEngine.MonoBehaviour
             laserBase.SetActive(false);
             bigLaserBase.SetActive(false);
             firingTimer = firingTimerMax;
-            if (!(UnityEngine.Vector3.Distance(transform.position, player.transform.position) <= ignoreRange))
+            if (UnityEngine.Vector3.Distance(transform.position, player.transform.position) > ignoreRange)
                 laserBase.transform.rotation = UnityEngine.Quaternion.LookRotation(UnityEngine.Vector3.up);
             else
             {

@@ -16,9 +16,9 @@ public class EnemyWheel : UnityEngine.MonoBehaviour
     
     public virtual void Update()
     {
-        transform.Rotate(((UnityEngine.Vector3.forward * speed) * UnityEngine.Time.deltaTime));
-        if ((player.GetComponent<PlayerMove>().won == true
-            || (player.GetComponent<PlayerMove>().warp == true)))
+        transform.Rotate(UnityEngine.Vector3.forward * speed * UnityEngine.Time.deltaTime);
+        if (player.GetComponent<PlayerMove>().won == true
+            || player.GetComponent<PlayerMove>().warp == true)
         {
             speed = 0;
         }

@@ -15,8 +15,8 @@ public class ExplosionTrigger : UnityEngine.MonoBehaviour
         }
         if (collider.gameObject.GetComponent("PlayerMove"))
         {
-            if (((collider.gameObject.GetComponent<PlayerMove>().alive == true)
-                        && (collider.gameObject.GetComponent<PlayerMove>().won == false)))
+            if (collider.gameObject.GetComponent<PlayerMove>().alive == true
+                && collider.gameObject.GetComponent<PlayerMove>().won == false)
             {
                 collider.gameObject.GetComponent<PlayerMove>().Die();
             }
@@ -25,7 +25,7 @@ public class ExplosionTrigger : UnityEngine.MonoBehaviour
         {
             if (collider.gameObject.GetComponent<UnityEngine.Rigidbody>())
             {
-                collider.gameObject.GetComponent<UnityEngine.Rigidbody>().AddForce(((collider.transform.position - transform.position) * 5), UnityEngine.ForceMode.VelocityChange);
+                collider.gameObject.GetComponent<UnityEngine.Rigidbody>().AddForce((collider.transform.position - transform.position) * 5, UnityEngine.ForceMode.VelocityChange);
             }
         }
     }
@@ -40,7 +40,7 @@ public class ExplosionTrigger : UnityEngine.MonoBehaviour
     
     public virtual void Update()
     {
-        if (!(timer <= 0))
+        if (timer > 0)
         {
             timer -= UnityEngine.Time.deltaTime;
         }

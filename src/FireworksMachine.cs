@@ -13,11 +13,11 @@ public class FireworksMachine : UnityEngine.MonoBehaviour
     {
         yield return new UnityEngine.WaitForSeconds(interval);
         fireworks[0].SetActive(true);
-        yield return new UnityEngine.WaitForSeconds((interval * 2));
+        yield return new UnityEngine.WaitForSeconds(interval * 2);
         fireworks[1].SetActive(true);
         yield return new UnityEngine.WaitForSeconds(interval);
         fireworks[2].SetActive(true);
-        yield return new UnityEngine.WaitForSeconds((interval * 2));
+        yield return new UnityEngine.WaitForSeconds(interval * 2);
         fireworks[3].SetActive(true);
         yield return new UnityEngine.WaitForSeconds(interval);
         fireworks[4].SetActive(true);

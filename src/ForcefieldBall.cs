@@ -14,14 +14,14 @@ public class ForcefieldBall : UnityEngine.MonoBehaviour
     
     public virtual void Update()
     {
-        if (!(UnityEngine.Vector3.Distance(transform.position, cam.transform.position) >= (transform.localScale.y * 0.5F)))
+        if (UnityEngine.Vector3.Distance(transform.position, cam.transform.position) < transform.localScale.y * 0.5F)
         {
             interiorRenderer.SetActive(true);
             interiorRendererActive = true;
         }
         else
         {
-            if ((interiorRendererActive == true))
+            if (interiorRendererActive == true)
             {
                 interiorRendererActive = false;
                 interiorRenderer.SetActive(false);

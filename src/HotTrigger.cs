@@ -3,10 +3,10 @@ public class HotTrigger : UnityEngine.MonoBehaviour
 {
     public virtual void OnTriggerStay(UnityEngine.Collider collider)
     {
-        if (((collider.gameObject.GetComponent("PlayerMove")
-                    && ((collider.gameObject.GetComponent<PlayerMove>().alive == true)
-                    && ((collider.gameObject.GetComponent<PlayerMove>().won == false)
-                    && (collider.gameObject.GetComponent<PlayerMove>().warp == false))))))
+        if (collider.gameObject.GetComponent("PlayerMove")
+            && collider.gameObject.GetComponent<PlayerMove>().alive == true
+            && collider.gameObject.GetComponent<PlayerMove>().won == false
+            && collider.gameObject.GetComponent<PlayerMove>().warp == false)
         {
             collider.gameObject.GetComponent<PlayerMove>().Die();
         }

@@ -30,8 +30,8 @@ public class Laser : UnityEngine.MonoBehaviour
             {
                 transform.localScale = new UnityEngine.Vector3(transform.localScale.x, transform.localScale.y, 5 * UnityEngine.Vector3.Distance(transform.position, hit.point) + 1);
                 // Damage player
-                if ((hit.transform == player.transform
-                            && (player.GetComponent<PlayerMove>().alive == true)))
+                if (hit.transform == player.transform
+                    && player.GetComponent<PlayerMove>().alive == true)
                 {
                     player.GetComponent<PlayerMove>().Die();
                 }
@@ -49,7 +49,7 @@ public class Laser : UnityEngine.MonoBehaviour
             }
             glowLine.SetPosition(1, new UnityEngine.Vector3(0, 0, (transform.localScale.z / 5)));
             // If sibling is available, attribute the on to it
-            if (!(sibling == null))
+            if (sibling != null)
             {
                 sibling.GetComponent<Laser>().on = true;
             }
@@ -57,7 +57,7 @@ public class Laser : UnityEngine.MonoBehaviour
         else
         {
             // if sibling not null, make it's on false
-            if (!(sibling == null))
+            if (sibling != null)
             {
                 sibling.GetComponent<Laser>().on = false;
             }

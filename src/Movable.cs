@@ -64,12 +64,14 @@ public class Movable : UnityEngine.MonoBehaviour
         if (player.GetComponent<PlayerMove>().won == true)
             rb.isKinematic = true;
         if (launching == true)
-            if (!(launchingTimer <= 0))
-            launchingTimer -= UnityEngine.Time.deltaTime;
-        else
         {
-            launchingTimer = 1;
-            launching = false;
+            if (launchingTimer > 0)
+                launchingTimer -= UnityEngine.Time.deltaTime;
+            else
+            {
+                launchingTimer = 1;
+                launching = false;
+            }
         }
     }
 }

@@ -26,9 +26,9 @@ public class Wand : MonoBehaviour
 		if(collision.gameObject.GetComponent("PlayerMove")){
 			camAudio.PlayOneShot(audioGet, volume);
 						if(cCC==true)
-							((Behaviour)cam.GetComponent("ColorCorrectionCurves")).enabled = true;
+							cam.GetComponent<ColorCorrectionCurves>().enabled = true;
 						if(lUT==true)
-							((Behaviour)cam.GetComponent("SimpleLUT")).enabled = true;
+							cam.GetComponent<SimpleLUT>().enabled = true;
 						GameObject.Find("Jessica").GetComponent<PlayerMove>().fxOn=true;
 			Destroy(parentObject);
 		}

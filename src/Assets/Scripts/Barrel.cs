@@ -38,7 +38,7 @@ public class Barrel : MonoBehaviour
 	{
 		if (exploding == true)
 		{
-			if (!(delayTimer <= 0))
+			if (delayTimer > 0)
 			{
 				delayTimer -= Time.deltaTime;
 			}

@@ -65,7 +65,7 @@ public class ComputerKeyboard : MonoBehaviour
 	{
 		if (!hacked && playerIn == true)
 		{
-			if (!(blackout[0].localScale.x <= 0))
+			if (blackout[0].localScale.x > 0)
 			{
 				Vector3 scale = blackout[0].localScale;
 				scale.x -= hackSpeed * Time.deltaTime;
@@ -73,7 +73,7 @@ public class ComputerKeyboard : MonoBehaviour
 			}
 			else
 			{
-				if (!(blackout[1].localScale.x <= 0))
+				if (blackout[1].localScale.x > 0)
 				{
 					Vector3 scale = blackout[1].localScale;
 					scale.x -= hackSpeed * Time.deltaTime;
@@ -81,7 +81,7 @@ public class ComputerKeyboard : MonoBehaviour
 				}
 				else
 				{
-					if (!(blackout[2].localScale.x <= 0))
+					if (blackout[2].localScale.x > 0)
 					{
 						Vector3 scale = blackout[2].localScale;
 						scale.x -= hackSpeed * Time.deltaTime;
@@ -89,7 +89,7 @@ public class ComputerKeyboard : MonoBehaviour
 					}
 					else
 					{
-						if (!(blackout[3].localScale.x <= 0))
+						if (blackout[3].localScale.x > 0)
 						{
 							Vector3 scale = blackout[3].localScale;
 							scale.x -= hackSpeed * Time.deltaTime;
@@ -97,7 +97,7 @@ public class ComputerKeyboard : MonoBehaviour
 						}
 						else
 						{
-							if (!(blackout[4].localScale.x <= 0))
+							if (blackout[4].localScale.x > 0)
 							{
 								Vector3 scale = blackout[4].localScale;
 								scale.x -= hackSpeed * Time.deltaTime;
@@ -137,7 +137,7 @@ public class ComputerKeyboard : MonoBehaviour
 			}
 			for (int i = 0; i < blackout.Length; i++)
 			{
-				if (!(blackout[i].localScale.x >= 0))
+				if (blackout[i].localScale.x < 0)
 				{
 					Vector3 scale = blackout[i].localScale;
 					scale.x = 0;

@@ -38,7 +38,7 @@ public class Conveyor : MonoBehaviour
 			{
 				collider.gameObject.GetComponent<Rigidbody>().AddForce(transform.up * driftForce, ForceMode.Acceleration);
 			}
-			if (!(collider.gameObject.GetComponent<Rigidbody>().velocity.y >= 0))
+			if (collider.gameObject.GetComponent<Rigidbody>().velocity.y < 0)
 			{
 				Vector3 velocity = collider.gameObject.GetComponent<Rigidbody>().velocity;
 				velocity.y = 0;
@@ -48,7 +48,7 @@ public class Conveyor : MonoBehaviour
 		if (collider.gameObject.GetComponent<PlayerMove>())
 		{
 			collider.gameObject.GetComponent<Rigidbody>().AddForce(transform.up * driftForce, ForceMode.Acceleration);
-			if (!(collider.gameObject.GetComponent<Rigidbody>().velocity.y >= 0))
+			if (collider.gameObject.GetComponent<Rigidbody>().velocity.y < 0)
 			{
 				Vector3 velocity = collider.gameObject.GetComponent<Rigidbody>().velocity;
 				velocity.y = 0;

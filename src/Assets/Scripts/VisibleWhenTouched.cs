@@ -9,7 +9,7 @@ public class VisibleWhenTouched : MonoBehaviour
 		if (!collision.gameObject.GetComponent("PlayerMove"))
 			if (collision.relativeVelocity.magnitude < 5)
 				return;
-		((MirrorOnly)GetComponent("MirrorOnly")).permanentOverride = true;
+		GetComponent<MirrorOnly>().permanentOverride = true;
 	}
 
 	public virtual void Main()
